@@ -7,6 +7,14 @@ unsafe partial class ColorTypeConverter : System.ComponentModel.TypeConverter, S
     private std.map*  m_colorTable;        // private:
     private IPropInteractionInterface* m_propInteractionInterface; // private:
 
+    public ColorTypeConverter(IPropInteractionInterface* aPropInteractionInterface, System.Collections.ArrayList  colorNameList)
+       // public:
+    {
+        m_propInteractionInterface = aPropInteractionInterface;
+        // A copy keeps the names in list order; ReleaseResources clears it, not the caller's list.
+        m_colorNameList = new System.Collections.ArrayList(colorNameList);
+    }
+
     /// <summary>
     /// True makes the grid offer a drop-down of the names returned by GetStandardValues.
     /// </summary>
@@ -91,6 +99,17 @@ unsafe partial class ColorTypeConverter : System.ComponentModel.TypeConverter, S
                 ++charIndex;
             } while (charIndex < srcStr.Length);
         }
+    }
+
+    /// <summary>
+    /// Clears the names and drops the native pointers; what they point to belongs to the host.
+    /// </summary>
+    private void ReleaseResources()
+       // private:
+    {
+        m_colorNameList.Clear();
+        m_colorTable = null;
+        m_propInteractionInterface = null;
     }
 
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool  disposing) // virtual

@@ -65,6 +65,24 @@ unsafe partial class EntityPropertyDescriptor : System.ComponentModel.PropertyDe
         }
     }
 
+    public override bool IsReadOnly // virtual
+    {
+        get
+        {
+            return false;
+        }
+    }
+
+    public override Object  GetValue(Object  component) // virtual
+    {
+        return Index;
+    }
+
+    public override void SetValue(Object  component, Object  value) // virtual
+    {
+        Index = (int)value;
+    }
+
     /// <summary>
     /// The builder's length is set first so the indexer can write every position; an empty source
     /// leaves the builder empty. Each wide character is cast straight to a char.
