@@ -79,6 +79,10 @@ unsafe class EntPropArrayUITypeEditor : System.Drawing.Design.UITypeEditor, Syst
 
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool  disposing) // virtual
     {
+        if (disposing)
+        {
+            vertexList.Dispose();
+        }
     }
 
     public void Dispose()

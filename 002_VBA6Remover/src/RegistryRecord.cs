@@ -28,7 +28,7 @@ namespace VBA6Remover
                 string childPath = Path.GetFileName(_path);
                 if (parentPath != null && childPath != null)
                 {
-                    RegistryKey parent = root.OpenSubKey(parentPath, true);
+                    using RegistryKey parent = root.OpenSubKey(parentPath, true);
                     if (parent != null)
                     {
                         parent.DeleteSubKeyTree(childPath);
@@ -37,7 +37,7 @@ namespace VBA6Remover
             }
             else
             {
-                RegistryKey parent = root.OpenSubKey(_path, RegistryKeyPermissionCheck.ReadWriteSubTree,
+                using RegistryKey parent = root.OpenSubKey(_path, RegistryKeyPermissionCheck.ReadWriteSubTree,
                     RegistryRights.SetValue);
                 if (parent != null)
                 {
