@@ -42,11 +42,11 @@ namespace VBA6Remover
 
                 RegistryCleaner cleaner = new RegistryCleaner();
                 cleaner.Progress += CleanerProgress;
-                int missedLines = cleaner.Clean(cleaningScript);
-                Console.WriteLine(Resources.Program_Main_Failed_operations, missedLines);
+                int failedOperations = cleaner.Clean(cleaningScript);
+                Console.WriteLine(Resources.Program_Main_Failed_operations, failedOperations);
 
-                missedLines = cleaner.Clean(RegistryRecords);
-                Console.WriteLine(Resources.Program_Main_Failed_operations, missedLines);
+                failedOperations = cleaner.Clean(RegistryRecords);
+                Console.WriteLine(Resources.Program_Main_Failed_operations, failedOperations);
 
                 DeleteVbiFiles();
 

@@ -35,11 +35,11 @@ namespace VBA6Remover
             return missed;
         }
 
-        private void OnProgress(RegistryRecord record, int progress, int total, Exception exeption)
+        private void OnProgress(RegistryRecord record, int progress, int total, Exception exception)
         {
             if (Progress != null)
             {
-                Progress.Invoke(record, new ProgressEventArgs {Progress = progress, Total = total, Exception = exeption});
+                Progress.Invoke(record, new ProgressEventArgs {Progress = progress, Total = total, Exception = exception});
             }
         }
     }

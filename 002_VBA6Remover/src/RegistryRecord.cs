@@ -37,11 +37,11 @@ namespace VBA6Remover
             }
             else
             {
-                using RegistryKey parent = root.OpenSubKey(_path, RegistryKeyPermissionCheck.ReadWriteSubTree,
+                using RegistryKey key = root.OpenSubKey(_path, RegistryKeyPermissionCheck.ReadWriteSubTree,
                     RegistryRights.SetValue);
-                if (parent != null)
+                if (key != null)
                 {
-                    parent.DeleteValue(_value);
+                    key.DeleteValue(_value);
                 }
             }
         }

@@ -41,13 +41,13 @@ namespace VBA6Remover
                 string hive = GetAttribute(attributes, RootAttribute);
                 if (string.IsNullOrEmpty(hive))
                 {
-                    // all other regitry tags are probably invalid
+                    // all other registry tags are probably invalid
                     throw new InvalidDataException(string.Format("Unexpected XML node format \"{0}\".", attributes));
                 }
                 
                 string value = GetAttribute(attributes, ValueAttribute);
 
-                record = new RegistryRecord(PaseHive(hive), key, value);
+                record = new RegistryRecord(ParseHive(hive), key, value);
             }
             return record;
         }
@@ -63,7 +63,7 @@ namespace VBA6Remover
             return value;
         }
 
-        private RegistryHive PaseHive(string hive)
+        private RegistryHive ParseHive(string hive)
         {
             switch (hive)
             {
