@@ -76,7 +76,7 @@ unsafe partial class ColorTypeConverter : System.ComponentModel.TypeConverter, S
         {
             do
             {
-                if ((System.String.CompareOrdinal(((System.String )(m_colorNameList[ii])), colorName)) == 0)
+                if (System.String.CompareOrdinal((System.String)m_colorNameList[ii], colorName) == 0)
                 {
                     return ii;
                 }
@@ -94,8 +94,7 @@ unsafe partial class ColorTypeConverter : System.ComponentModel.TypeConverter, S
         {
             do
             {
-                Char ltChar = srcStr[charIndex];
-                StdString.Append(dstStr, ltChar);
+                StdString.Append(dstStr, srcStr[charIndex]);
                 ++charIndex;
             } while (charIndex < srcStr.Length);
         }

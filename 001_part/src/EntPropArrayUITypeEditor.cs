@@ -37,7 +37,7 @@ unsafe class EntPropArrayUITypeEditor : System.Drawing.Design.UITypeEditor, Syst
             edSvc.DropDownControl(vertexList);
             // DropDownControl blocks until the list closes. With the first item chosen this gives
             // 1, and with nothing selected (-1) it gives 0.
-            value = (vertexList.SelectedIndex + 1);
+            value = vertexList.SelectedIndex + 1;
         }
         // Without an editor service the incoming value is returned unchanged.
         return value;
@@ -70,8 +70,7 @@ unsafe class EntPropArrayUITypeEditor : System.Drawing.Design.UITypeEditor, Syst
         {
             do
             {
-                char* ltChar = StdString.At(srcStr, (ulong)charIndex);
-                dstStr[charIndex] = (char)(*ltChar);
+                dstStr[charIndex] = *StdString.At(srcStr, (ulong)charIndex);
                 ++charIndex;
             } while ((ulong)charIndex < StdString.Length(srcStr)); // unsigned
         }

@@ -10,7 +10,7 @@ unsafe partial class EntityPropertyDescriptor : System.ComponentModel.PropertyDe
     // ---------------------------------------------------------
 
     public EntityPropertyDescriptor(ParamCoordinator* propertyData, IPropInteractionInterface* aPropInteractionInterface)
-               : base("Property", (System.Attribute[])null)
+               : base("Property", null)
     {
         m_propInteractionInterface = aPropInteractionInterface;
         m_propertyData = propertyData;
@@ -85,7 +85,7 @@ unsafe partial class EntityPropertyDescriptor : System.ComponentModel.PropertyDe
 
     /// <summary>
     /// The builder's length is set first so the indexer can write every position; an empty source
-    /// leaves the builder empty. Each wide character is cast straight to a char.
+    /// leaves the builder empty. Each wide character is copied as it is.
     /// </summary>
     protected void ConvertStringToSB(std.wstring*  srcStr, System.Text.StringBuilder  dstStr)
     {
@@ -97,8 +97,7 @@ unsafe partial class EntityPropertyDescriptor : System.ComponentModel.PropertyDe
         {
             do
             {
-                char* ltChar = StdString.At(srcStr, (ulong)charIndex);
-                dstStr[charIndex] = (char)(*ltChar);
+                dstStr[charIndex] = *StdString.At(srcStr, (ulong)charIndex);
                 ++charIndex;
             } while ((ulong)charIndex < StdString.Length(srcStr)); // unsigned
         }
@@ -116,8 +115,7 @@ unsafe partial class EntityPropertyDescriptor : System.ComponentModel.PropertyDe
         {
             do
             {
-                Char ltChar = srcStr[charIndex];
-                StdString.Append(dstStr, ltChar);
+                StdString.Append(dstStr, srcStr[charIndex]);
                 ++charIndex;
             } while (charIndex < srcStr.Length);
         }
